@@ -48,7 +48,6 @@ namespace UnityEngine
         {
             GameObject copy = new GameObject(original.name + "(Clone)");
             copy.components = original.components.Select(c => c.CopyTo(copy)).ToList();
-            copy.transform = copy.GetComponent<Transform>();
             return copy;
         }
 
@@ -89,11 +88,11 @@ namespace UnityEngine
         public GameObject(string name)
         {
             this.name = name;
-            transform = AddComponent<Transform>();
+            AddComponent<Transform>();
             Engine.Objects.Add(this);
         }
 
-        public Transform transform { get; internal set; }
+        public Transform transform => GetComponent<Transform>();
 
         public static GameObject Find(string name) => Engine.Objects.Find(o => o.name == name);
 

@@ -93,7 +93,7 @@ public static class Scene
 
     public static void Spot(float x, float z)
     {
-        Place("spot", x, z).AddComponent<NavigationTargetRig>().Target.PositionOffset = new Vector3(x, 0.5f, z);
+        Place("spot", x, z).AddComponent<NavigationTargetRig>();
     }
 
     // A child of the body with an AIRig, one sensor and the actions its behaviour tree would run.

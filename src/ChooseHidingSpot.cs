@@ -27,11 +27,11 @@ public class ChooseHidingSpot : RAINAction
 		// the target stays at the origin.
 		foreach (NavigationTargetRig spot in spots) 
 		{
-			float distance = Vector3.Distance(ai.Body.transform.position, spot.Target.PositionOffset);
+			float distance = Vector3.Distance(ai.Body.transform.position, spot.transform.position + spot.Target.PositionOffset);
 			if(distance < closestDistance)
 			{
 				closestDistance = distance;
-				closestSpot = spot.Target.PositionOffset;
+				closestSpot = spot.transform.position + spot.Target.PositionOffset;
 			}
 		}
 

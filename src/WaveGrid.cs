@@ -35,8 +35,8 @@ public class WaveGrid : MonoBehaviour
         Camera.transform.position = Disturbance.position + GridOffset;
         transform.position = Camera.transform.position - CameraOffset;
 
-        // Fractional part of the grid position, added to each block so the grid keeps whole-unit
-        // spacing as it follows the camera; e.g. x = 12.3 gives 0.3.
+        // Fractional part of the grid position, subtracted from each block so the blocks stay on
+        // whole-unit world positions as the grid follows the camera; e.g. x = 12.3 gives 0.3.
         Vector3 GridClamp = new Vector3(transform.position.x % 1, transform.position.y % 1, transform.position.z % 1);
 
         if (Toggle == true)
@@ -50,7 +50,7 @@ public class WaveGrid : MonoBehaviour
             {
                 // Rebuilt every frame because the grid moves with the camera and its scale can
                 // change.
-                Blocks[i, j].localPosition = new Vector3(i * transform.localScale.x, 0, j * transform.localScale.z) + GridClamp;
+                Blocks[i, j].localPosition = new Vector3(i * transform.localScale.x, 0, j * transform.localScale.z) - GridClamp;
                 Vector3 pos = Blocks[i, j].position;
                 // Plane wave across world x/z; Direction is the heading in radians, so 0 runs
                 // along x.

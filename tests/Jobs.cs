@@ -195,12 +195,13 @@ public class Jobs
         WaveGrid grid = Scene.Grid(player.transform);
         grid.Width = 3;
         Engine.Frame(0.1f);
-        player.transform.position = new Vector3(4, 0.5f, 2);
+        player.transform.position = new Vector3(4.5f, 0.5f, 2);
         Engine.Frame(0.1f);
         Assert.Equal(9, grid.Blocks.Length);
-        Assert.Equal(new Vector3(4, 0.5f, 2), grid.Camera.transform.position);
+        Assert.Equal(new Vector3(4.5f, 0.5f, 2), grid.Camera.transform.position);
+        // The grid stands at x = -0.5; its blocks stay on whole units.
         Vector3 block = grid.Blocks[2, 1].position;
-        Assert.Equal((1, -2), (block.x, block.z));
+        Assert.Equal((2, -2), (block.x, block.z));
         float wave = grid.Height * Mathf.Sin(grid.Speed * Time.time + grid.Phase * Mathf.PI * (block.x * Mathf.Cos(grid.Direction) + block.z * Mathf.Sin(grid.Direction)));
         Assert.Equal(wave, block.y, 4);
     }

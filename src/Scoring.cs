@@ -29,7 +29,7 @@ public class Scoring : MonoBehaviour
     {
         Combo = 0;
         // Rad stays between 1 and 5, and every miss also resets Combo to 0.
-        Rad = Mathf.Clamp(Rad = Rad - 1, 1, 5);
+        Rad = Mathf.Clamp(Rad - 1, 1, 5);
     }
 
     public void Score()
@@ -57,19 +57,19 @@ public class Scoring : MonoBehaviour
                 Instantiate(stars, Playaa.transform.position, Quaternion.identity);
                 Instantiate(rainbow, Playaa.transform.position, Quaternion.identity);
                 Instantiate(cherry, Playaa.transform.position, Quaternion.Euler(new Vector3(-90, 0, 0)));
-                int chek = Random.Range(0, 10);
-                // chek is 0 to 9, so values 7 to 9 spawn a boat, about 3 times in 10.
-                if (chek > 6f)
+                int roll = Random.Range(0, 10);
+                // roll is 0 to 9, so values 7 to 9 spawn a boat, about 3 times in 10.
+                if (roll > 6)
                 {
                     float angle = Random.Range(0, 2 * Mathf.PI);
-                    Vector3 Chek = new Vector3(Mathf.Cos(angle), 0, Mathf.Sin(angle));
+                    Vector3 direction = new Vector3(Mathf.Cos(angle), 0, Mathf.Sin(angle));
                     // The boat is placed 10 units from the player in a random horizontal
                     // direction.
-                    Instantiate(boat, Playaa.transform.position + Chek * 10, Quaternion.identity);
+                    Instantiate(boat, Playaa.transform.position + direction * 10, Quaternion.identity);
                 }
             }
             // Rad rises only on every third combo hit and is capped at 5.
-            Rad = Mathf.Clamp(++Rad, 1, 5);
+            Rad = Mathf.Clamp(Rad + 1, 1, 5);
         }
     }
 

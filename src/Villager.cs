@@ -5,14 +5,14 @@ public class Villager : MonoBehaviour
 {
     public GameObject target;
     GameObject clone;
-    public GameObject scorereerer;
+    public GameObject score;
     private bool heartExist = false;
     public RAIN.Core.AIRig m_ThisAIRig;
 
     // Start is called before the first frame update
     void Start()
     {
-        scorereerer = GameObject.Find("Score");
+        score = GameObject.Find("Score");
         m_ThisAIRig = GetComponentInChildren<RAIN.Core.AIRig>();
     }
 
@@ -22,7 +22,7 @@ public class Villager : MonoBehaviour
         Animator anim = GetComponent<Animator>();
 
         // A Rad of 3 or more starts the party, driving both the animator and the AI's memory flag.
-        if (scorereerer.GetComponent<Scoring>().Rad > 2)
+        if (score.GetComponent<Scoring>().Rad > 2)
         {
             anim.SetBool("Party", true);
             m_ThisAIRig.AI.WorkingMemory.SetItem<bool>("isPartying", true);

@@ -55,15 +55,15 @@ public class WaveGrid : MonoBehaviour
                 // Plane wave across world x/z; Direction is the heading in radians, so 0 runs
                 // along x.
                 float height = Height * Mathf.Sin(Speed * Time.time + Phase * Mathf.PI * (pos.x * Mathf.Cos(Direction) + pos.z * Mathf.Sin(Direction)));
-                foreach (RadialWave RadialWave in RadialWaves)
+                foreach (RadialWave Wave in RadialWaves)
                 {
                     // Wave centre expressed in grid-local units, the same space as the block
                     // localPosition it is compared against.
-                    Vector3 RadialPosition = (RadialWave.transform.position - transform.position) / transform.lossyScale.x;
-                    height += GuassianDistribution(Blocks[i, j].localPosition.x, RadialPosition.x, Blocks[i, j].localPosition.z, RadialPosition.z, RadialWave.Radius, RadialWave.Height);
+                    Vector3 RadialPosition = (Wave.transform.position - transform.position) / transform.lossyScale.x;
+                    height += GaussianDistribution(Blocks[i, j].localPosition.x, RadialPosition.x, Blocks[i, j].localPosition.z, RadialPosition.z, Wave.Radius, Wave.Height);
                     // Subtracting a narrower Gaussian of the same height turns the bump into a
                     // ring, flat at the centre and raised around it.
-                    height -= GuassianDistribution(Blocks[i, j].localPosition.x, RadialPosition.x, Blocks[i, j].localPosition.z, RadialPosition.z, RadialWave.Radius / 2, RadialWave.Height);
+                    height -= GaussianDistribution(Blocks[i, j].localPosition.x, RadialPosition.x, Blocks[i, j].localPosition.z, RadialPosition.z, Wave.Radius / 2, Wave.Height);
                 }
                 Blocks[i, j].position = new Vector3(pos.x, height, pos.z);
             }
@@ -74,7 +74,7 @@ public class WaveGrid : MonoBehaviour
     /// The sigmaSquared argument receives Radius directly, so the spread grows with the wave's
     /// radius.
     /// </summary>
-    float GuassianDistribution(float x, float x_0, float z, float z_0, float sigmaSquared, float amplitude)
+    float GaussianDistribution(float x, float x_0, float z, float z_0, float sigmaSquared, float amplitude)
     {
         return amplitude * Mathf.Exp(-(Mathf.Pow(x - x_0, 2) / (2 * sigmaSquared) + Mathf.Pow(z - z_0, 2) / (2 * sigmaSquared)));
     }
